@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class SupportController : MonoBehaviour
+{
+
+    public virtual void ShowConversation(int themeId)
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class SegmentTypePrefab {
+    public GameElementType type;
+    public GameObject prefab;
+}
