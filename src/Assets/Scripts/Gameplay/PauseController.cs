@@ -24,10 +24,12 @@ public class PauseController : MonoBehaviour
             if (_isPause)
             {
                 Time.timeScale = 0f;
+                pauseAction?.Invoke();
             }
             else
             {
                 Time.timeScale = 1;
+                unpauseAction?.Invoke();
             }
         }
     }

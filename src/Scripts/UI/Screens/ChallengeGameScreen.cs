@@ -43,13 +43,13 @@ public class ChallengeGameScreen : AnimatedScreen
         Challenge challenge = GameSettings.Game.CurrentCircleChallenge.Get();
         switch (GameSettings.Game.CurrentCircleChallenge.Get().type)
         {
-            case Challenge.ChallengeType.Percent:
+            case LevelType.Percent:
                 defaultChallenge.UpdatePercents(0);
                 timeChallenge.gameObject.SetActive(false);
                 defaultChallenge.gameObject.SetActive(true);
                 break;
             default:
-            case Challenge.ChallengeType.Time:
+            case LevelType.Time:
                 int time = challenge.timeLength;
                 SetTime(time);
                 timeChallenge.gameObject.SetActive(true);

@@ -75,7 +75,7 @@ public abstract class Mission : GuidObject
     protected void StartTimer()
     {
         var date = DateTime.Now;
-        date.AddSeconds(timerDelay);
+        date = date.AddSeconds(timerDelay);
         dailyTimer.SetNextTriggerTime(date);
         dailyTimer.Start();
     }

@@ -92,7 +92,7 @@ public class GameControllerData : GameListener {
     protected float OnValue_CirclesDistance {
         get {
             Vector2 range = GameSettings.Data.circles.maxMinCirclesRange;
-            if (GameSettings.Game.Mode.Get() == GameMode.Levels) {
+            if (GameSettings.Game.Mode.Get() == GameMode.Level) {
                 return GameSettings.Game.CurrentCircleChallenge.Get().distance;
             }
 

@@ -248,7 +248,7 @@ public class GameController : GameListener
         {
             Challenge challenge = GameSettings.Game.CurrentCircleChallenge.Get();
 
-            if (challenge.type == ChallengeType.LevelRandom)
+            if (challenge.type == LevelType.LevelRandom)
             {
                 if (count > challenge.elements.Count)
                 {
@@ -301,7 +301,7 @@ public class GameController : GameListener
         {
             Challenge challenge = GameSettings.Game.CurrentCircleChallenge.Get();
 
-            if (challenge.type == ChallengeType.LevelRandom)
+            if (challenge.type == LevelType.LevelRandom)
             {
                 if (elementNumber < challenge.elements.Count)
                 {
@@ -425,7 +425,7 @@ public class GameController : GameListener
         {
             Challenge challenge = GameSettings.Game.CurrentCircleChallenge.Get();
 
-            if (challenge.type == ChallengeType.LevelRandom)
+            if (challenge.type == LevelType.LevelRandom)
             {
                 levelCircles = GameSettings.Game.CurrentCircleChallenge.Get().CirclesCount;
                 if (countCompleteCircles < levelCircles)

@@ -1,0 +1,9 @@
+namespace DefaultUtility {
+    /// <summary>
+    /// The axis a UI element is moved along.
+    /// </summary>
+    public enum ResultAxis {
+        X,
+        Y
+    }
+}

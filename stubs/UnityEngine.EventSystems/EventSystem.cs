@@ -1,0 +1,24 @@
+// Stand-in for the Unity engine (UnityEngine.EventSystems): only what the game calls.
+namespace UnityEngine.EventSystems {
+    public abstract class UIBehaviour : MonoBehaviour {
+    }
+
+    /// No UI raycasting here: pointer events come from the host, which clicks buttons directly.
+    public class EventSystem : UIBehaviour {
+    }
+
+    public class BaseEventData {
+        public BaseEventData(EventSystem eventSystem) {
+        }
+    }
+
+    public class PointerEventData : BaseEventData {
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem) {
+        }
+
+        public Vector2 position { get; set; }
+    }
+
+    public struct RaycastResult {
+    }
+}

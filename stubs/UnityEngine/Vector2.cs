@@ -1,0 +1,32 @@
+// Stand-in for the Unity engine (UnityEngine.Vector2): only what the game calls.
+using System;
+
+namespace UnityEngine {
+    [Serializable]
+    public struct Vector2 : IEquatable<Vector2> {
+        public float x;
+        public float y;
+
+        public Vector2(float x, float y) {
+            this.x = x;
+            this.y = y;
+        }
+
+        public static Vector2 zero => new Vector2(0f, 0f);
+
+        public static bool operator ==(Vector2 a, Vector2 b) {
+            float dx = a.x - b.x, dy = a.y - b.y;
+            return dx * dx + dy * dy < 9.99999944E-11f;
+        }
+
+        public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
+
+        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
+        public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
+
+        public bool Equals(Vector2 other) => x == other.x && y == other.y;
+        public override bool Equals(object other) => other is Vector2 v && Equals(v);
+        public override int GetHashCode() => HashCode.Combine(x, y);
+        public override string ToString() => string.Format("({0:F2}, {1:F2})", x, y);
+    }
+}
