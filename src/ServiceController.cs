@@ -24,11 +24,20 @@ public class ServiceController : Singletone<ServiceController>
     public void Login()
     {
         Services.SignIn();
+        ShowSignedIn();
     }
 
     public void Logout()
     {
         Services.SignOut();
+        ShowSignedIn();
+    }
+
+    // The settings panel offers logout while signed in, login otherwise.
+    void ShowSignedIn()
+    {
+        GameSettings.UI.gpgsLoginButton.gameObject.SetActive(!Services.SignedIn);
+        GameSettings.UI.gpgsLogoutButton.gameObject.SetActive(Services.SignedIn);
     }
 
     public void Share()

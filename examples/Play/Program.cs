@@ -32,7 +32,7 @@ public static class Program
                 break;
             }
             if (!Command(words))
-                Console.WriteLine("commands: tap | down | up | drag DX | click NAME | wait SECONDS | focus on|off | pause on|off | quit");
+                Console.WriteLine("commands: tap | down | up | drag DX | click NAME | type NAME TEXT | toggle NAME | slide NAME VALUE | wait SECONDS | focus on|off | pause on|off | quit");
             Print();
         }
     }
@@ -87,6 +87,27 @@ public static class Program
                 button.onClick.Invoke();
                 Engine.Run(1f);
                 return true;
+            case "type":
+                InputField field = UnityEngine.Object.FindObjectsOfType<InputField>().FirstOrDefault(f => f.gameObject.name == arg && f.gameObject.activeInHierarchy);
+                if (field == null)
+                    return false;
+                field.text = words.Length > 2 ? words[2] : "";
+                return true;
+            case "toggle":
+                Toggle toggle = UnityEngine.Object.FindObjectsOfType<Toggle>().FirstOrDefault(t => t.gameObject.name == arg && t.gameObject.activeInHierarchy);
+                if (toggle == null)
+                    return false;
+                toggle.isOn = !toggle.isOn;
+                Engine.Run(0.5f);
+                return true;
+            case "slide":
+                Slider slider = UnityEngine.Object.FindObjectsOfType<Slider>().FirstOrDefault(t => t.gameObject.name == arg && t.gameObject.activeInHierarchy);
+                float value;
+                if (slider == null || words.Length < 3 || !float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                    return false;
+                slider.value = value;
+                Engine.Run(0.5f);
+                return true;
             case "wait":
                 float seconds;
                 if (arg == null || !float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
@@ -116,7 +137,8 @@ public static class Program
                 continue;
             IEnumerable<string> texts = screen.GetComponentsInChildren<Text>()
                 .Where(t => t.gameObject.activeInHierarchy && t.enabled && !string.IsNullOrEmpty(t.text))
-                .Select(t => t.gameObject.name + "=" + t.text.Replace("\n", " "));
+                .Select(t => t.gameObject.name + "=" + t.text.Replace("\n", " "))
+                .Concat(screen.GetComponentsInChildren<ShopSkinPanel>().Select(p => p.name + "=" + SkinState(p)));
             Console.WriteLine("[" + screen.GetType().Name + "] " + string.Join(" | ", texts));
         }
         GameEventHandler game = GameSettings.Game;
@@ -124,8 +146,21 @@ public static class Program
         if (game == null || player == null)
             return;
         Console.WriteLine(string.Format(CultureInfo.InvariantCulture,
-            "mode={0} state={1} level={2} score={3} best={4} coins={5} player={6} shield={7} boost={8} time={9:0.0}",
+            "mode={0} state={1} level={2} score={3} best={4} coins={5} player={6} shield={7} boost={8} time={9:0.0} sound={10} music={11} audio={12} skin={13}",
             game.Mode.Get(), game.State.Get(), game.CurrentLevelNumber.Get(), game.Score.Get(), game.BestScore.Get(),
-            game.Coins.Get(), player.State.Get(), player.Shield.Get(), player.Boost.Get(), Time.time));
+            game.Coins.Get(), player.State.Get(), player.Shield.Get(), player.Boost.Get(), Time.time,
+            SoundManager.Sounds ? "on" : "off", MusicManager.Music ? "on" : "off",
+            MusicManager.Instance.GetComponent<AudioSource>().isPaused ? "paused" : "running",
+            UnityEngine.Object.FindObjectOfType<SkinController>().skin.name.Replace("(Clone)", "")));
+    }
+
+    // A shop panel as it looks: a faded icon is locked, a ring in the selected colour is the skin in use.
+    static string SkinState(ShopSkinPanel panel)
+    {
+        if (panel.icon.color.a < panel.openAlpha)
+            return "locked";
+        Color selected = panel.selectedColor;
+        selected.a = panel.secondRingAlpha;
+        return panel.bgSecondCircle.color.Equals(selected) ? "selected" : "open";
     }
 }

@@ -11,9 +11,6 @@ public static partial class GameContent
     const float TubeWidth = 2 * TubeRadius;
     static readonly Vector3 PaneSize = new Vector3(TubeWidth, TubeWidth, 0.5f);
 
-    // Glass and wall segments: GameElementType names neither (no code does), so they have values of their own here.
-    static readonly GameElementType GlassSegment = (GameElementType)100, WallSegment = (GameElementType)101;
-
     // Parts are placed at an angle from the bottom of the tube and turn with it: a part at 0 degrees meets the ball
     // unless the tube is turned by 60 degrees or more; a part at +-90 degrees is met only when the tube is turned
     // the other way.
@@ -182,8 +179,8 @@ public static partial class GameContent
         CoinController coin = Segment<CoinController>("CoinSegment");
         coin.coinModel = coin.transform.GetChild(0);
         SegmentPrefabs = new[] {
-            SegmentPrefab(GlassSegment, glass),
-            SegmentPrefab(WallSegment, Segment<WallController>("WallSegment")),
+            SegmentPrefab(GameElementType.Glass, glass),
+            SegmentPrefab(GameElementType.Wall, Segment<WallController>("WallSegment")),
             SegmentPrefab(GameElementType.Coin, coin),
             SegmentPrefab(GameElementType.PlusScore, doubleScore),
             SegmentPrefab(GameElementType.SlowMotion, Segment<SlowMotionController>("SlowMotionSegment"))
@@ -222,13 +219,13 @@ public static partial class GameContent
             maxInfinityElementsCount = 10
         };
 
-        // Done when its elements' circles are passed
+        // Done when its elements' circles are passed; its walls kill unless the tube is turned
         Challenge circles = Asset<Challenge>("Challenge1");
         circles.description = Frases.GetFrase("challenge_circles");
         circles.palette = palettes[1];
         circles.type = LevelType.LevelRandom;
         circles.distance = 10f;
-        circles.elements = new List<Element> { easy1, easy2 };
+        circles.elements = new List<Element> { easy1, medium1 };
 
         // Stay alive for its seconds while easy elements come endlessly
         Challenge timed = Asset<Challenge>("Challenge2");
@@ -266,8 +263,8 @@ public static partial class GameContent
         Circle circle = Asset<Circle>(name);
         for (int i = 0; i < 16; i++)
             circle.circleColors[i] = segments[i] switch {
-                'g' => GlassSegment,
-                'w' => WallSegment,
+                'g' => GameElementType.Glass,
+                'w' => GameElementType.Wall,
                 'c' => GameElementType.Coin,
                 'd' => GameElementType.PlusScore,
                 _ => GameElementType.None

@@ -59,8 +59,8 @@ public static partial class GameContent
         data.customization.trails.objectsList = new List<Trail> { line, sparks };
 
         Missions = new List<Mission> {
-            NewMission("coins", CollectedResource.CollectCoins, 100, sparks),
-            NewMission("level", CollectedResource.Level, 5, medal),
+            NewMission("coins", CollectedResource.CollectCoins, 100, medal),
+            NewMission("level", CollectedResource.Level, 5, sparks),
             NewMission("best", CollectedResource.BeatHighScore, 3)
         };
     }

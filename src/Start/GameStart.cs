@@ -3,7 +3,6 @@ using System.IO;
 using CustomService;
 using UnityEngine;
 using UnityEngine.Audio;
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -116,7 +115,7 @@ public static partial class GameStart
     {
         string[] names = { "Button", "Glass", "Wall", "Coin", "FailWall", "FailWater", "LevelComplete", "ChallengeComplete",
             "AddBoost", "RemoveBoost", "AddShield", "RemoveShield", "Buy", "OpenSkin", "OpenTrail" };
-        SoundManager manager = Add<SoundManager>(Root("Sound"));
+        SoundManager manager = Add<SoundManager>(Root("SoundManager"));
         manager.sources = new AudioSource[0];
         manager.sounds = new AbstractSoundController[names.Length];
         for (int i = 0; i < names.Length; i++) {
@@ -127,7 +126,7 @@ public static partial class GameStart
             sound.clips = new[] { new AudioClip(names[i]) };
             manager.sounds[i] = sound;
         }
-        GameObject music = Root("Music");
+        GameObject music = Root("MusicManager");
         Add<AudioSource>(music).clip = new AudioClip("Music");
         Add<MusicManager>(music);
     }
@@ -241,7 +240,7 @@ public static partial class GameStart
         GameObject services = Root("Services");
         Add<ServiceController>(services);
         Add<OpenObjectMethods>(services);
-        PauseController pause = Add<PauseController>(Root("Pause"));
+        PauseController pause = Add<PauseController>(Root("PauseController"));
         PlayerSmallColission smallCollision = Add<PlayerSmallColission>(Root("SmallCollision"));
         smallCollision.pool = Add<ParticlesPool>(smallCollision.gameObject);
         smallCollision.pool.prefab = Particles(Prefab("HitEffect"));
@@ -302,7 +301,7 @@ public static partial class GameStart
         ShopScreen shop = GameSettings.UI.GetScreen<ShopScreen>();
         ShopSkinPanel[] panels = shop.GetComponentsInChildren<ShopSkinPanel>(true);
         for (int i = 0; i < panels.Length; i++)
-            panels[i].name = "Skin" + (i + 1);
+            panels[i].name = "Skin_" + settings.data.customization.skins.objectsList[i].skinName;
         shop.gameObject.SetActive(false);
         MusicManager.Instance.GetComponent<AudioSource>().Play();
     }

@@ -1,4 +1,3 @@
-using CustomService;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -11,7 +10,6 @@ public static partial class GameStart
 {
     static UIScreenController BuildUI(GameObject player, InputController input, UIColorController colors, PauseController pause)
     {
-        GameSettingsData data = settings.data;
         GameObject ui = Root("UI", true);
         UIScreenController controller = Add<UIScreenController>(ui);
         controller.gameFailScreenShowDelay = 0.5f;
@@ -20,7 +18,7 @@ public static partial class GameStart
         controller.shieldHideDelay = 0.1f;
         controller.hasPurchases = true;
         controller.hasShop = true;
-        controller.hasChallenges = data.gameplay.mode == GameplayMode.Circles;
+        controller.hasChallenges = settings.data.gameplay.mode == GameplayMode.Circles;
 
         Transform t = ui.transform;
         // The level progress listens all the time (screens are switched off when hidden); it draws on the game screen.
@@ -72,14 +70,9 @@ public static partial class GameStart
         controller.settingsButton = AddButton(t, "Settings");
 
         // The panel the settings button slides out (an animator bool of the main screen).
-        Transform settings = UI(t, "SettingsPanel").transform;
-        Button sound = AddButton(settings, "Sound");
-        SoundButtonController soundIcon = Add<SoundButtonController>(sound.gameObject);
-        soundIcon.on = new Sprite("SoundOn");
-        soundIcon.off = new Sprite("SoundOff");
-        soundIcon.jointSprites = new[] { sound.image };
-        sound.onClick.AddListener(soundIcon.Click);
-        Button music = AddButton(settings, "Music");
+        Transform panel = UI(t, "SettingsPanel").transform;
+        SoundButton(panel, "Sound", false);
+        Button music = AddButton(panel, "Music");
         MusicButtonController musicIcon = Add<MusicButtonController>(music.gameObject);
         musicIcon.on = new Sprite("MusicOn");
         musicIcon.off = new Sprite("MusicOff");
@@ -87,11 +80,11 @@ public static partial class GameStart
         musicIcon.offColor = Color.gray;
         musicIcon.jointSprites = new[] { music.image };
         music.onClick.AddListener(musicIcon.Click);
-        controller.noAdsButton = AddButton(settings, "NoAds");
-        controller.restoreButton = AddButton(settings, "Restore");
-        controller.gpgsLoginButton = AddButton(settings, "Login");
-        controller.gpgsLogoutButton = AddButton(settings, "Logout");
-        Button support = AddButton(settings, "Support");
+        controller.noAdsButton = AddButton(panel, "NoAds");
+        controller.restoreButton = AddButton(panel, "Restore");
+        controller.gpgsLoginButton = AddButton(panel, "Login");
+        controller.gpgsLogoutButton = AddButton(panel, "Logout");
+        Button support = AddButton(panel, "Support");
         Add<EBSupportController>(support.gameObject).supportButton = support;
 
         // Debug buttons; UIScreenController.InitButtons shows them when the debug settings are on.
@@ -115,7 +108,7 @@ public static partial class GameStart
         game.scoreLabel = Label(t, "Score", "0");
         game.newBest = new AnimationClip("NewBest");
         game.newBestPanel = Add<CanvasGroup>(UI(t, "NewBest"));
-        game.continuePanel = Picture(t, "ContinuePanel");
+        game.continuePanel = Backdrop(t, "ContinuePanel");
         game.continueTimerLabel = Label(game.continuePanel.transform, "ContinueTimer");
         game.continueSeconds = 3;
         game.progressPanel = UI(t, "Progress");
@@ -123,10 +116,13 @@ public static partial class GameStart
         progress.currentLevel = Label(game.progressPanel.transform, "Level");
         progress.nextLevel = Label(game.progressPanel.transform, "NextLevel");
         progress.distanceLabel = Label(game.progressPanel.transform, "Distance");
+        // The game starts in infinity mode, where GameScreen.Show hides the level progress.
+        game.progressPanel.SetActive(false);
         progress.distanceEnabled = true;
         progress.speed = 2f;
         pause.pauseButtons = new[] { AddButton(t, "Pause") };
         pause.unpauseButtons = new[] { AddButton(t, "Unpause") };
+        SoundButton(t, "SoundAll", true);
 
         // Flying "+N" texts over the player, on the game screen.
         PlusScoreUI plusScore = Add<PlusScoreUI>(parent.gameObject);
@@ -167,6 +163,7 @@ public static partial class GameStart
     {
         GameFailScreen fail = Screen<GameFailScreen>(parent, "GameFailScreen", false, "Show");
         Transform t = fail.transform;
+        Backdrop(t, "Backdrop");
         fail.continueProgress = Picture(t, "ContinueBar");
         fail.continueButton = AddButton(t, "Continue");
         fail.continueForVideoPanel = Say(fail.continueButton.transform, "ForVideo", "watch_video").gameObject;
@@ -180,6 +177,7 @@ public static partial class GameStart
     {
         ShieldScreen shield = Screen<ShieldScreen>(parent, "ShieldScreen", false, "Show");
         Transform t = shield.transform;
+        Backdrop(t, "Backdrop");
         Say(t, "ShieldTitle", "shield");
         shield.shieldButton = AddButton(t, "Shield");
         shield.shieldForVideoPanel = Say(shield.shieldButton.transform, "ForVideo", "watch_video").gameObject;
@@ -300,6 +298,17 @@ public static partial class GameStart
         game.completeScreen = Say(t, "Complete", "challenge_complete").gameObject;
     }
 
+    // A sound on/off button: sounds only, or sounds and music (ClickAll).
+    static void SoundButton(Transform parent, string name, bool all)
+    {
+        Button button = AddButton(parent, name);
+        SoundButtonController icon = Add<SoundButtonController>(button.gameObject);
+        icon.on = new Sprite("SoundOn");
+        icon.off = new Sprite("SoundOff");
+        icon.jointSprites = new[] { button.image };
+        button.onClick.AddListener(all ? (UnityAction)icon.ClickAll : icon.Click);
+    }
+
     static UiParts Parts(params Component[] screens)
     {
         UiParts parts = new UiParts();
@@ -353,6 +362,15 @@ public static partial class GameStart
     static Image Picture(Transform parent, string name)
     {
         return Add<Image>(UI(parent, name));
+    }
+
+    // A picture over the whole screen (UI positions are screen pixels): a press there lands on UI, not on the game.
+    static Image Backdrop(Transform parent, string name)
+    {
+        Image image = Picture(parent, name);
+        image.rectTransform.position = new Vector3(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f, 0);
+        image.rectTransform.sizeDelta = new Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height);
+        return image;
     }
 
     static Button AddButton(Transform parent, string name, UnityAction click = null)

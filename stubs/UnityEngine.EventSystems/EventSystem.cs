@@ -3,7 +3,7 @@ namespace UnityEngine.EventSystems {
     public abstract class UIBehaviour : MonoBehaviour {
     }
 
-    /// No UI raycasting here: pointer events come from the host, which clicks buttons directly.
+    /// No event dispatch here: the host clicks buttons directly; GraphicRaycaster only tells whether a press lands on UI.
     public class EventSystem : UIBehaviour {
     }
 

@@ -19,8 +19,17 @@ namespace UnityEngine.UI {
     }
 
     public class GraphicRaycaster : UIBehaviour {
-        /// No UI raycasting here: the list is left empty, so a press never lands on UI.
+        /// Stand-in geometry: a screen-space canvas, where a RectTransform's position is in screen pixels and its
+        /// sizeDelta is its size around it. A press lands on every shown graphic whose rect holds the point.
         public void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList) {
+            foreach (Graphic graphic in FindObjectsOfType<Graphic>()) {
+                RectTransform rect = graphic.rectTransform;
+                if (!graphic.enabled || rect == null)
+                    continue;
+                Vector3 offset = (Vector3)eventData.position - rect.position;
+                if (Mathf.Abs(offset.x) <= rect.sizeDelta.x / 2 && Mathf.Abs(offset.y) <= rect.sizeDelta.y / 2)
+                    resultAppendList.Add(new RaycastResult());
+            }
         }
     }
 }

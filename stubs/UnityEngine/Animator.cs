@@ -23,7 +23,7 @@ namespace UnityEngine {
         public AnimatorControllerParameterType type;
     }
 
-    /// No animation runs: the animator holds its parameters' values and the last state played.
+    /// No animation runs: the animator holds its parameters' values and the last state played (printed).
     public class Animator : Behaviour {
         [SerializeField] private List<AnimatorControllerParameter> parameters = new List<AnimatorControllerParameter>();
         private readonly Dictionary<string, float> values = new Dictionary<string, float>();
@@ -51,6 +51,7 @@ namespace UnityEngine {
 
         public void Play(string stateName) {
             LastPlayed = stateName;
+            Debug.Log("Animator " + name + ": play " + stateName);
         }
 
         // Unity warns and ignores a parameter the controller does not have.

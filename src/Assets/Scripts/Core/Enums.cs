@@ -51,10 +51,11 @@ public enum DeathType {
     Water
 }
 
-/// <summary>Kind of a challenge level.</summary>
+/// <summary>Kind of a challenge level. A challenge done when its elements' circles are passed shows their share as a
+/// percent: GameController calls it LevelRandom, ChallengeGameScreen Percent; one kind under two names.</summary>
 public enum LevelType {
     LevelRandom,
-    Percent,
+    Percent = LevelRandom,
     Time
 }
 
@@ -86,7 +87,9 @@ public enum GameElementType {
     None,
     Coin,
     PlusScore,
-    SlowMotion
+    SlowMotion,
+    Glass,
+    Wall
 }
 
 /// <summary>Kind of a circle.</summary>

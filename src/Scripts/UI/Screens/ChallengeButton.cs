@@ -22,6 +22,7 @@ public class ChallengeButton : MonoBehaviour
     public void Init(ChallengeListScreen screen, int index)
     {
         Index = index;
+        name = "Challenge" + (index + 1);
         label.text = (index + 1).ToString();
         button.onClick.AddListener(() => screen.ClickChallenge(Index));
     }

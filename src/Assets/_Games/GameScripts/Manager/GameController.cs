@@ -76,6 +76,8 @@ public class GameController : GameListener
             else
             {
                 GameSettings.Game.CurrentScreen.Set("game_challenge");
+                if (GameSettings.Data.gameplay.mode == GameplayMode.Circles && GameSettings.Game.CurrentCircleChallenge.Get().type == LevelType.Time)
+                    StartCoroutine(challengeTimer = ChallengeTimer(GameSettings.Game.CurrentCircleChallenge.Get().timeLength));
             }
 
             GameSettings.Game.TimerPause.Send(false);
@@ -91,7 +93,10 @@ public class GameController : GameListener
             else
             {
                 GameSettings.Game.CurrentScreen.Set("game_fail");
-                GameSettings.UI.ShowLevelFail();
+                if (GameSettings.Data.gameplay.mode == GameplayMode.Circles)
+                    GameSettings.UI.ChallengeFail();
+                else
+                    GameSettings.UI.ShowLevelFail();
             }
         }
         else if (GameSettings.Game.State.Get() == GameState.GameOver)

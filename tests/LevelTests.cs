@@ -1,0 +1,129 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// Issue 7: play a level in level mode (JOBS.md 2), and the boost (JOBS.md 5). Level 1 of the content runs straight
+// through: 22 glasses, 17 coins, three perfect glasses that start the boost, then a pool at +90 degrees.
+public class LevelTests : GameTest
+{
+    static Transform Tube => Object.FindObjectOfType<RotateController>().elementsParent;
+    static float Z => Player.Position.Get().z;
+
+    static AudioClip Played(string sound)
+    {
+        return SoundManager.Instance.sounds.First(s => s.nameSound == sound).GetComponent<AudioSource>().LastClip;
+    }
+
+    static float TubeAngle()
+    {
+        float z = Tube.eulerAngles.z;
+        return z > 180 ? z - 360 : z;
+    }
+
+    [Fact]
+    public void HoldingRunsTheLevelToItsEndAndNextOpensTheNextLevelRemembered()
+    {
+        Start();
+        Click("Mode");
+        Assert.Equal(GameMode.Level, Game.Mode.Get());
+        LevelProgressUIController progress = Object.FindObjectOfType<LevelProgressUIController>();
+        string distance = progress.distanceLabel.text;
+        Down();
+        Assert.Equal(GameState.Started, Game.State.Get());
+        Assert.Equal(GameSettings.Data.player.speed, Player.GetComponent<Rigidbody>().velocity.z, 3);
+
+        // The first glass: +1 on level 1, "+1" over the player, the Glass sound.
+        Assert.True(RunUntil(() => Game.Score.Get() > 0, 2f));
+        Assert.Equal(1, Game.Score.Get());
+        Assert.Equal("Glass", Played("Glass")?.name);
+        Assert.Equal("+1", Object.FindObjectOfType<PlusScoreUI>().pool.GetComponentInChildren<Text>().text);
+        Assert.True(Shown<GameScreen>() && !Shown<MainScreen>());
+        // The first coin flies to the counter: one more. The progress bar and distance have moved.
+        Assert.True(RunUntil(() => Game.Coins.Get() > 50, 2f));
+        Assert.Equal(51, Game.Coins.Get());
+        Assert.True(progress.progressbar.fillAmount > 0f);
+        Assert.NotEqual(distance, progress.distanceLabel.text);
+
+        // Dragging turns the tube, no further than maxAngles; a new touch dragged back by 225 pixels turns it back.
+        Drag(1000);
+        Engine.Run(0.5f);
+        Assert.Equal(-90f, TubeAngle(), 1);
+        Up();
+        Down();
+        Drag(-225);
+        Engine.Run(0.5f);
+        Assert.InRange(TubeAngle(), -1f, 1f);
+
+        // Every glass of the level scored; its last gate completes it.
+        Assert.True(RunUntil(() => Shown<LevelCompleteScreen>(), 15f));
+        Assert.Equal(GameState.Default, Game.State.Get());
+        Assert.Equal(22, Game.Score.Get());
+        Assert.Equal("LevelComplete", Played("LevelComplete")?.name);
+        Engine.Run(1f);
+        Assert.Equal("Level 1", Object.FindObjectOfType<LevelCompleteScreen>().textLevelNum.text);
+        Up();
+
+        Click("Next");
+        Assert.True(Shown<MainScreen>());
+        Assert.Equal(1, Game.CurrentLevelNumber.Get());
+        Assert.Equal("2", progress.currentLevel.text);
+        Restart();
+        Assert.Equal(1, Game.CurrentLevelNumber.Get());
+        Assert.Equal("2", Object.FindObjectOfType<LevelProgressUIController>().currentLevel.text);
+    }
+
+    [Theory]
+    [InlineData(0)]
+    [InlineData(2)]
+    public void EachGlassScoresTheLevelNumberPlusOne(int level)
+    {
+        PlayerPrefs.SetInt("InfinityLevelNumber", level);
+        Start();
+        Click("Mode");
+        Down();
+
+        Assert.True(RunUntil(() => Game.Score.Get() > 0, 2f));
+        Assert.Equal(level + 1, Game.Score.Get());
+    }
+
+    [Fact]
+    public void PerfectGlassesStartTheBoostWhichSpeedsUpMakesWaterHarmlessAndEndsAfterItsDuration()
+    {
+        Start();
+        Click("Mode");
+        Down();
+        PlayerBonuceBoostController boost = Object.FindObjectOfType<PlayerBonuceBoostController>();
+        Rigidbody body = Player.GetComponent<Rigidbody>();
+
+        // Two perfect glasses: no boost yet, the vignette blinks.
+        Assert.True(RunUntil(() => Player.PerfectGlassDestroyed.Get() == 2, 8f));
+        Engine.Run(0.1f);
+        Assert.False(Player.Boost.Get());
+        Assert.True(boost.effect.vignette.color.a > 0f);
+
+        // The third: the boost, 1.5 times faster.
+        Assert.True(RunUntil(() => Player.Boost.Get(), 5f));
+        float started = Time.time;
+        Engine.Step();
+        Assert.Equal("AddBoost", Played("AddBoost")?.name);
+        Assert.Equal(15f * 1.5f, body.velocity.z, 3);
+        Assert.True(boost.effect.vignette.color.a > 0f);
+
+        // Turned by -90 degrees, the ball runs through the pool at +90: harmless now.
+        Drag(300);
+        Assert.True(RunUntil(() => Z > 150f, 2f));
+        Assert.Equal(PlayerState.Alive, Player.State.Get());
+
+        // Standing still, the boost runs down and ends after its 4 seconds.
+        Up();
+        Assert.True(Player.Boost.Get());
+        Assert.True(RunUntil(() => !Player.Boost.Get(), 5f));
+        Assert.InRange(Time.time - started, 3.9f, 4.1f);
+        Assert.Equal("RemoveBoost", Played("RemoveBoost")?.name);
+        Assert.Equal(GameState.Started, Game.State.Get());
+        Down();
+        Assert.Equal(15f, body.velocity.z, 3);
+    }
+}
