@@ -96,6 +96,8 @@ public class LevelTests : GameTest
         Down();
         PlayerBonuceBoostController boost = Object.FindObjectOfType<PlayerBonuceBoostController>();
         Rigidbody body = Player.GetComponent<Rigidbody>();
+        BoostSettings settings = GameSettings.Data.bonuces.boost;
+        float speed = GameSettings.Data.player.speed;
 
         // Two perfect glasses: no boost yet, the vignette blinks.
         Assert.True(RunUntil(() => Player.PerfectGlassDestroyed.Get() == 2, 8f));
@@ -103,12 +105,12 @@ public class LevelTests : GameTest
         Assert.False(Player.Boost.Get());
         Assert.True(boost.effect.vignette.color.a > 0f);
 
-        // The third: the boost, 1.5 times faster.
+        // The third: the boost, speedCounter times faster.
         Assert.True(RunUntil(() => Player.Boost.Get(), 5f));
         float started = Time.time;
         Engine.Step();
         Assert.Equal("AddBoost", Played("AddBoost")?.name);
-        Assert.Equal(15f * 1.5f, body.velocity.z, 3);
+        Assert.Equal(speed * settings.speedCounter, body.velocity.z, 3);
         Assert.True(boost.effect.vignette.color.a > 0f);
 
         // Turned by -90 degrees, the ball runs through the pool at +90: harmless now.
@@ -116,14 +118,14 @@ public class LevelTests : GameTest
         Assert.True(RunUntil(() => Z > 150f, 2f));
         Assert.Equal(PlayerState.Alive, Player.State.Get());
 
-        // Standing still, the boost runs down and ends after its 4 seconds.
+        // Standing still, the boost runs down and ends after its duration.
         Up();
         Assert.True(Player.Boost.Get());
         Assert.True(RunUntil(() => !Player.Boost.Get(), 5f));
-        Assert.InRange(Time.time - started, 3.9f, 4.1f);
+        Assert.InRange(Time.time - started, settings.duration - 0.1f, settings.duration + 0.1f);
         Assert.Equal("RemoveBoost", Played("RemoveBoost")?.name);
         Assert.Equal(GameState.Started, Game.State.Get());
         Down();
-        Assert.Equal(15f, body.velocity.z, 3);
+        Assert.Equal(speed, body.velocity.z, 3);
     }
 }

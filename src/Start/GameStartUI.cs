@@ -32,6 +32,7 @@ public static partial class GameStart
         BuildShieldScreen(t);
         BuildShopScreens(t);
         InfoScreen info = Screen<InfoScreen>(t, "InfoScreen", false, "Show");
+        Backdrop(info.transform, "Backdrop");
         Say(info.transform, "InfoText", "info");
         AddButton(info.transform, "CloseInfo", info.Hide);
         BuildRateUsScreen(t);
@@ -154,6 +155,7 @@ public static partial class GameStart
     static void BuildLevelCompleteScreen(Transform parent)
     {
         LevelCompleteScreen complete = Screen<LevelCompleteScreen>(parent, "LevelCompleteScreen", false, "Show");
+        Backdrop(complete.transform, "Backdrop");
         complete.textLevelNum = Label(complete.transform, "LevelNumber");
         complete.level = Frase("level");
         AddButton(complete.transform, "Next", complete.Nextlevel);
@@ -191,6 +193,7 @@ public static partial class GameStart
     static void BuildShopScreens(Transform parent)
     {
         ShopScreen shop = Screen<ShopScreen>(parent, "ShopScreen", true);
+        Backdrop(shop.transform, "Backdrop");
         shop.backBtn = AddButton(shop.transform, "Back");
         shop.skinsContainer = UI(shop.transform, "Skins").transform;
         GameObject panel = UI(prefabs, "SkinPanel");
@@ -207,6 +210,7 @@ public static partial class GameStart
 
         SkinInfoScreen info = Screen<SkinInfoScreen>(parent, "SkinInfoScreen", false);
         Transform t = info.transform;
+        Backdrop(t, "Backdrop");
         info.skinIcon = Picture(t, "SkinIcon");
         info.buyForCoinsButton = AddButton(t, "BuyCoins");
         info.buyForMoneyButton = AddButton(t, "BuyMoney");
@@ -226,6 +230,7 @@ public static partial class GameStart
     {
         RateUsScreen rate = Screen<RateUsScreen>(parent, "RateUsScreen", false, "Show");
         Transform t = rate.transform;
+        Backdrop(t, "Backdrop");
         Say(t, "RateTitle", "rate_us");
         rate.hideButton = AddButton(t, "CloseRate");
         rate.rateController = Add<RateControl>(rate.gameObject);
@@ -245,6 +250,7 @@ public static partial class GameStart
     {
         DebugLevelsScreen debug = Screen<DebugLevelsScreen>(parent, "DebugLevelsScreen", false, "Show");
         Transform t = debug.transform;
+        Backdrop(t, "Backdrop");
         debug.selectedLevel = Frase("selected_level");
         debug.levelNotSelected = Frase("level_not_selected");
         debug.totalLevels = Frase("total_levels");
@@ -272,6 +278,7 @@ public static partial class GameStart
     {
         ChallengeListScreen list = Screen<ChallengeListScreen>(parent, "ChallengeListScreen", false, "Show", "Description");
         Transform t = list.transform;
+        Backdrop(t, "Backdrop");
         list.challengesParent = UI(t, "List").transform;
         list.challengeTranslate = Frase("challenge");
         list.description = UI(t, "Description");

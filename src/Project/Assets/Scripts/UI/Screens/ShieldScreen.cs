@@ -69,7 +69,7 @@ public class ShieldScreen : AnimatedScreen
     {
         SoundManager.PlaySound("Button");
 
-        GetShield();
+        Singletone<CustomService.AdsController>.Instance.ShowRewarded(GameSettings.Data.bonuces.shield.settingsGetMethod.placement, OnRewardedComplete, RewardedClosed);
     }
     protected void GetShield()
     {
