@@ -22,11 +22,6 @@ public class DeathTests : GameTest
         Up();
     }
 
-    static bool Played(string sound)
-    {
-        return Object.FindObjectsOfType<SoundController>().First(s => s.nameSound == sound).GetComponent<AudioSource>().LastClip != null;
-    }
-
     static bool Active(string name)
     {
         return Object.FindObjectsOfType<Button>().Any(b => b.gameObject.name == name && b.gameObject.activeInHierarchy);
@@ -45,7 +40,7 @@ public class DeathTests : GameTest
 
         Assert.Equal(GameState.GameFail, Game.State.Get());
         Assert.Equal(1, Game.DeathCount.Get());
-        Assert.True(Played(sound));
+        Assert.NotNull(Played(sound));
         if (kind == DeathType.Wall)
             Assert.NotNull(Object.FindObjectOfType<PlayerSplash>());
         else
@@ -117,7 +112,7 @@ public class DeathTests : GameTest
         Down();
         Drag(225);
         Assert.True(RunUntil(() => !Player.Shield.Get(), 10));
-        Assert.True(Played("RemoveShield"));
+        Assert.NotNull(Played("RemoveShield"));
         Assert.Equal(PlayerState.Alive, Player.State.Get());
         // Turned the other way at once, the ball meets the element's other wall: without the shield it kills.
         Drag(-450);

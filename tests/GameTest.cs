@@ -49,6 +49,12 @@ public abstract class GameTest : IDisposable
     protected static PlayerEventHandler Player => GameSettings.Player;
     protected static UIScreenController UI => GameSettings.UI;
 
+    /// <summary>The last clip the named sound's source played (null when it has not played).</summary>
+    protected static AudioClip Played(string sound)
+    {
+        return SoundManager.Instance.sounds.First(s => s.nameSound == sound).GetComponent<AudioSource>().LastClip;
+    }
+
     protected static bool Shown<T>() where T : AbstractScreen
     {
         return UnityEngine.Object.FindObjectsOfType<T>().Any(s => s.gameObject.activeInHierarchy);

@@ -5,16 +5,11 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 // Issue 7: play a level in level mode (JOBS.md 2), and the boost (JOBS.md 5). Level 1 of the content runs straight
-// through: 22 glasses, 17 coins, three perfect glasses that start the boost, then a pool at +90 degrees.
+// through: 21 glasses, 15 coins, three perfect glasses that start the boost, then a pool and a wall at +90 degrees.
 public class LevelTests : GameTest
 {
     static Transform Tube => Object.FindObjectOfType<RotateController>().elementsParent;
     static float Z => Player.Position.Get().z;
-
-    static AudioClip Played(string sound)
-    {
-        return SoundManager.Instance.sounds.First(s => s.nameSound == sound).GetComponent<AudioSource>().LastClip;
-    }
 
     static float TubeAngle()
     {
@@ -59,7 +54,7 @@ public class LevelTests : GameTest
         // Every glass of the level scored; its last gate completes it.
         Assert.True(RunUntil(() => Shown<LevelCompleteScreen>(), 15f));
         Assert.Equal(GameState.Default, Game.State.Get());
-        Assert.Equal(22, Game.Score.Get());
+        Assert.Equal(21, Game.Score.Get());
         Assert.Equal("LevelComplete", Played("LevelComplete")?.name);
         Engine.Run(1f);
         Assert.Equal("Level 1", Object.FindObjectOfType<LevelCompleteScreen>().textLevelNum.text);
@@ -113,9 +108,13 @@ public class LevelTests : GameTest
         Assert.Equal(speed * settings.speedCounter, body.velocity.z, 3);
         Assert.True(boost.effect.vignette.color.a > 0f);
 
-        // Turned by -90 degrees, the ball runs through the pool at +90: harmless now.
+        // Turned by -90 degrees, the ball runs through the pool at +90: harmless now; the wall at +90 after it breaks
+        // for double score.
         Drag(300);
-        Assert.True(RunUntil(() => Z > 150f, 2f));
+        Assert.True(RunUntil(() => Z > 160f, 2f));
+        int score = Game.Score.Get();
+        Assert.True(RunUntil(() => Game.Score.Get() > score, 1f));
+        Assert.Equal(score + 2, Game.Score.Get());
         Assert.Equal(PlayerState.Alive, Player.State.Get());
 
         // Standing still, the boost runs down and ends after its duration.

@@ -15,11 +15,6 @@ public class ShopTests : GameTest
     static string PlayerSkin => Object.FindObjectOfType<SkinController>().skin.name;
     static ShopSkinPanel Panel(string skin) => Object.FindObjectsOfType<ShopSkinPanel>().First(p => p.name == "Skin_" + skin);
 
-    static AudioClip Played(string sound)
-    {
-        return SoundManager.Instance.sounds.First(s => s.nameSound == sound).GetComponent<AudioSource>().LastClip;
-    }
-
     static string Coins(int count) => "{\"gameplay\":{\"defaultCoinsCount\":" + count + "}}";
 
     [Theory]

@@ -1,20 +1,40 @@
+using System.Linq;
+using CustomService;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class StartTests : GameTest
 {
-    [Fact]
-    public void StartShowsTheMainScreenWithBestScoreLevelsAndCoins()
+    static string Text(string name)
     {
-        PlayerPrefs.SetInt("BestScore", 0);
+        return Object.FindObjectsOfType<Text>().First(t => t.gameObject.name == name && t.gameObject.activeInHierarchy).text;
+    }
+
+    [Fact]
+    public void StartShowsTheMainScreenWithSavedBestScoreLevelAndCoinsAndStartsTheServices()
+    {
+        PlayerPrefsUtility.SetEncryptedInt("BestScore", 7);
+        PlayerPrefs.SetInt("Coins", 12);
+        PlayerPrefs.SetInt("Sounds", 0);
         Start();
 
         Assert.True(Shown<MainScreen>());
-        Assert.Equal(GameState.Preparing, Game.State.Get());
-        Assert.Equal(GameMode.Infinity, Game.Mode.Get());
         Assert.Equal("main", Game.CurrentScreen.Get());
-        Assert.Equal(GameSettings.Data.gameplay.defaultCoinsCount, Game.Coins.Get());
+        Assert.Equal(GameMode.Infinity, Game.Mode.Get());
+        Assert.Equal("Best: 7", Text("BestScore"));
+        Assert.Equal("12", Text("Coins"));
+        Assert.False(SoundManager.Sounds);
+        Assert.True(MusicManager.Music);
+        Assert.False(Object.FindObjectOfType<MoPubAdsProvider>().IsBannerHidden(GameSettings.EBData.banner.Key));
+        Assert.Equal(1, DefaultUtility.DailyVisit.GetNumberDaysVisited());
+
+        Click("Mode");
+        Assert.Equal(GameMode.Level, Game.Mode.Get());
+        Assert.Equal("1", Text("Level"));
+        Assert.Equal("2", Text("NextLevel"));
+
+        Restart();
         Assert.Equal(1, DefaultUtility.DailyVisit.GetNumberDaysVisited());
     }
 }

@@ -70,8 +70,9 @@ public static partial class GameContent
         LevelPartsSettings parts = data.levelParts;
         parts.prefabs = new List<ElementPrefabController> { glasses, perfect, sideWalls, sideWater, wall, water, zigzag, waterWall };
         parts.levelPatterns = new List<LevelComplexityPattern> {
-            // The first level is run straight through; its three perfect glasses start the boost.
-            HandMade("Level1", glasses, perfect, perfect, sideWalls, perfect, sideWater, glasses, glasses),
+            // The first level is run straight through; its three perfect glasses start the boost, and the side walls
+            // after them break during it.
+            HandMade("Level1", glasses, perfect, perfect, sideWalls, perfect, sideWater, sideWalls, glasses),
             Generated("Level2", 6, Complexity.Easy, Complexity.Medium, Complexity.Easy, Complexity.Medium),
             Generated("Level3", 6, Complexity.Easy, Complexity.Medium, Complexity.Hard, Complexity.Medium, Complexity.Hard)
         };
