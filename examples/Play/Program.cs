@@ -141,8 +141,8 @@ public static class Program
                 .Concat(screen.GetComponentsInChildren<ShopSkinPanel>().Select(p => p.name + "=" + SkinState(p)));
             Console.WriteLine("[" + screen.GetType().Name + "] " + string.Join(" | ", texts));
         }
-        // The sounds played since the last command (a source keeps the last clip it played).
-        AudioSource[] played = UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.LastClip != null).ToArray();
+        // The sounds heard since the last command (a source keeps the last clip it played).
+        AudioSource[] played = UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.LastClip != null && !a.mute).ToArray();
         if (played.Length > 0)
             Console.WriteLine("sounds: " + string.Join(", ", played.Select(a => a.LastClip.name)));
         foreach (AudioSource source in played)
