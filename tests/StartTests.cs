@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using CustomService;
 using UnityEngine;
@@ -8,7 +9,7 @@ public class StartTests : GameTest
 {
     static string Text(string name)
     {
-        return Object.FindObjectsOfType<Text>().First(t => t.gameObject.name == name && t.gameObject.activeInHierarchy).text;
+        return UnityEngine.Object.FindObjectsOfType<Text>().First(t => t.gameObject.name == name && t.gameObject.activeInHierarchy).text;
     }
 
     [Fact]
@@ -26,7 +27,7 @@ public class StartTests : GameTest
         Assert.Equal("12", Text("Coins"));
         Assert.False(SoundManager.Sounds);
         Assert.True(MusicManager.Music);
-        Assert.False(Object.FindObjectOfType<MoPubAdsProvider>().IsBannerHidden(GameSettings.EBData.banner.Key));
+        Assert.False(UnityEngine.Object.FindObjectOfType<MoPubAdsProvider>().IsBannerHidden(GameSettings.EBData.banner.Key));
         Assert.Equal(1, DefaultUtility.DailyVisit.GetNumberDaysVisited());
 
         Click("Mode");
@@ -36,5 +37,20 @@ public class StartTests : GameTest
 
         Restart();
         Assert.Equal(1, DefaultUtility.DailyVisit.GetNumberDaysVisited());
+    }
+
+    [Theory]
+    [InlineData(1, 4, 3)]
+    [InlineData(3, 4, 1)]
+    public void TheStartCountsANewDayVisitedAndTheDaysInARow(int daysAgo, int days, int inRow)
+    {
+        int today = (int)(DateTime.Today.Ticks / TimeSpan.TicksPerDay);
+        PlayerPrefs.SetInt("DailyVisit_LastDay", today - daysAgo);
+        PlayerPrefs.SetInt("DailyVisit_Days", 3);
+        PlayerPrefs.SetInt("DailyVisit_DaysInRow", 2);
+        Start();
+
+        Assert.Equal(days, DefaultUtility.DailyVisit.GetNumberDaysVisited());
+        Assert.Equal(inRow, DefaultUtility.DailyVisit.GetNumberDaysVisitedInRow());
     }
 }
