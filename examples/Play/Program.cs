@@ -142,10 +142,11 @@ public static class Program
             Console.WriteLine("[" + screen.GetType().Name + "] " + string.Join(" | ", texts));
         }
         // The sounds heard since the last command (a source keeps the last clip it played).
-        AudioSource[] played = UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.LastClip != null && !a.mute).ToArray();
+        AudioSource[] sources = UnityEngine.Object.FindObjectsOfType<AudioSource>();
+        AudioSource[] played = sources.Where(a => a.LastClip != null && !a.mute).ToArray();
         if (played.Length > 0)
             Console.WriteLine("sounds: " + string.Join(", ", played.Select(a => a.LastClip.name)));
-        foreach (AudioSource source in played)
+        foreach (AudioSource source in sources)
             source.LastClip = null;
         GameEventHandler game = GameSettings.Game;
         PlayerEventHandler player = GameSettings.Player;

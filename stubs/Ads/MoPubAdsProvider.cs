@@ -21,8 +21,6 @@ public class MoPubAdsProvider : MonoBehaviour, IAdsProvider
     public event Action RewardedClose;
 
     public bool Initialized { get; private set; }
-    public bool AdsEnabled { get; private set; }
-    public bool SoundsMuted { get; private set; }
     /// <summary>Whether the banner of each placement is on screen.</summary>
     public Dictionary<String, bool> BannerVisible { get; } = new Dictionary<String, bool>();
 
@@ -75,12 +73,10 @@ public class MoPubAdsProvider : MonoBehaviour, IAdsProvider
 
     public void SetAdsSoundsMuted(Boolean mute)
     {
-        SoundsMuted = mute;
     }
 
     public void SetAdsEnable(Boolean enable)
     {
-        AdsEnabled = enable;
         Debug.Log($"MoPub: ads enabled {enable}");
     }
 

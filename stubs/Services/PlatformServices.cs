@@ -6,7 +6,6 @@ public class PlatformServices
     public int BestScore { get; private set; }
     public bool SignedIn { get; private set; }
     public string LastShared { get; private set; }
-    public string LastSharedImage { get; private set; }
 
     public void ReportScore(int score)
     {
@@ -35,7 +34,6 @@ public class PlatformServices
     public void Share(string text, string imageFileName)
     {
         LastShared = text;
-        LastSharedImage = imageFileName;
         Debug.Log(imageFileName == null ? $"Share: {text}" : $"Share: {text} [{imageFileName}]");
     }
 }

@@ -1,17 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine.Audio.AudioMixer, AudioMixerGroup): only what the game calls.
-using System.Collections.Generic;
-
 namespace UnityEngine.Audio {
-    /// No mixing: exposed parameters are stored so that they can be read back.
+    /// No mixing: an exposed parameter that is set does nothing.
     public class AudioMixer : Object {
-        private readonly Dictionary<string, float> values = new Dictionary<string, float>();
-
-        public bool SetFloat(string name, float value) {
-            values[name] = value;
-            return true;
-        }
-
-        public bool GetFloat(string name, out float value) => values.TryGetValue(name, out value);
+        public bool SetFloat(string name, float value) => true;
     }
 
     public class AudioMixerGroup : Object {

@@ -32,7 +32,6 @@ namespace UnityEngine.Events {
     [Serializable]
     public class UnityEvent : UnityEventBase {
         public void AddListener(UnityAction call) => AddCall(call);
-        public void RemoveListener(UnityAction call) => RemoveCall(call);
 
         public void Invoke() {
             foreach (UnityAction call in CallsToInvoke())
@@ -43,7 +42,6 @@ namespace UnityEngine.Events {
     [Serializable]
     public abstract class UnityEvent<T0> : UnityEventBase {
         public void AddListener(UnityAction<T0> call) => AddCall(call);
-        public void RemoveListener(UnityAction<T0> call) => RemoveCall(call);
 
         public void Invoke(T0 arg0) {
             foreach (UnityAction<T0> call in CallsToInvoke())

@@ -5,7 +5,6 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI {
     public class Selectable : UIBehaviour {
-        public bool interactable = true;
         [SerializeField] private Image m_Image;
 
         /// The target graphic; by default the Image on the same object, as Unity's editor sets it.

@@ -42,12 +42,9 @@ namespace UnityEngine {
 
         public bool GetBool(string name) => Get(name) != 0f;
         public float GetFloat(string name) => Get(name);
-        public int GetInteger(string name) => (int)Get(name);
 
         public void SetBool(string name, bool value) => Set(name, value ? 1f : 0f);
         public void SetFloat(string name, float value) => Set(name, value);
-        public void SetInteger(string name, int value) => Set(name, value);
-        public void SetTrigger(string name) => Set(name, 1f);
 
         public void Play(string stateName) {
             LastPlayed = stateName;

@@ -39,7 +39,7 @@ namespace UnityEngine {
         }
 
         /// One frame of 0.02 s unscaled time: scene loads asked for, Start, fixed steps (FixedUpdate, physics,
-        /// trigger/collision messages), Start, Update, coroutines, LateUpdate, end-of-frame coroutines, destroys.
+        /// trigger/collision messages), Start, Update, coroutines, end-of-frame coroutines, destroys.
         public static void Step() {
             InStep = true;
             try {
@@ -64,7 +64,6 @@ namespace UnityEngine {
                 RunStarts();
                 CallAll(Msg.Update);
                 ResumeCoroutines(UpdateReady);
-                CallAll(Msg.LateUpdate);
                 ResumeCoroutines(c => c.waitFor is WaitForEndOfFrame);
                 RunDestroys();
                 objects.RemoveAll(g => g.destroyed);
@@ -95,12 +94,12 @@ namespace UnityEngine {
         // ---- messages ----
 
         internal enum Msg {
-            Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy,
+            Awake, OnEnable, Start, FixedUpdate, Update, OnDisable, OnDestroy,
             OnTriggerEnter, OnTriggerExit, OnCollisionEnter, OnApplicationFocus, OnApplicationPause, OnApplicationQuit
         }
 
         static readonly Type[] msgArg = {
-            null, null, null, null, null, null, null, null,
+            null, null, null, null, null, null, null,
             typeof(Collider), typeof(Collider), typeof(Collision), typeof(bool), typeof(bool), null
         };
 

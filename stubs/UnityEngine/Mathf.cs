@@ -21,7 +21,6 @@ namespace UnityEngine {
         public static float Clamp01(float value) => value < 0f ? 0f : value > 1f ? 1f : value;
 
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-        public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
 
         public static float MoveTowards(float current, float target, float maxDelta) {
             if (Math.Abs(target - current) <= maxDelta)
@@ -34,10 +33,6 @@ namespace UnityEngine {
         public static float PingPong(float t, float length) {
             t = Repeat(t, length * 2f);
             return length - Math.Abs(t - length);
-        }
-
-        public static bool Approximately(float a, float b) {
-            return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
         }
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine {
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime => FrameTime;
         public static float deltaTime => inFixedStep ? FrameTime : frameDelta;
-        public static float unscaledDeltaTime => FrameTime;
         public static float time => (float)(inFixedStep ? fixedTimeD : timeD);
         public static float unscaledTime => (float)unscaledTimeD;
         public static int frameCount { get; internal set; }

@@ -114,8 +114,6 @@ namespace UnityEngine {
             p.children.Add(this);
         }
 
-        public int childCount => children.Count;
-
         public Transform GetChild(int index) => children[index];
 
         public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();

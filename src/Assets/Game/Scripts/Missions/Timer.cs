@@ -3,28 +3,18 @@ using System.Globalization;
 
 /// <summary>
 /// A timer that lasts across launches: its next trigger time is kept in PlayerPrefs under its key.
-/// A started timer fires timerTriggerAction once that time has come (checked on Start and Check);
-/// a repeating one then sets itself delaySeconds further.
+/// A started timer fires timerTriggerAction once that time has come (checked on Start and Check), and stops.
+/// Its one caller neither repeats it nor starts it at once (delaySeconds, repeat and startNow are not used).
 /// </summary>
 public class Timer
 {
     public Action timerTriggerAction;
 
     protected readonly string key;
-    protected readonly int delaySeconds;
-    protected readonly bool repeat;
 
     public Timer(string key, int delaySeconds, bool repeat, bool startNow)
     {
         this.key = key;
-        this.delaySeconds = delaySeconds;
-        this.repeat = repeat;
-        if (startNow)
-        {
-            if (IsFirstLaunch)
-                SetNextTriggerTime(DateTime.Now.AddSeconds(delaySeconds));
-            Start();
-        }
     }
 
     public bool IsStarted { get; protected set; }
@@ -53,10 +43,7 @@ public class Timer
     {
         if (!IsStarted || Seconds > 0)
             return;
-        if (repeat)
-            SetNextTriggerTime(DateTime.Now.AddSeconds(delaySeconds));
-        else
-            IsStarted = false;
+        IsStarted = false;
         timerTriggerAction?.Invoke();
     }
 }
