@@ -41,6 +41,14 @@ public class DebugTests : GameTest
         Click("NextDebugLevel");
         Assert.Equal("1", UI.debugLevelNumber.text);
         Assert.StartsWith("Dev : generate element(Wall(Clone)", Game.GeneratedLevelInfo.Get());
+
+        // The screen's own next, then its close: the main screen shows the level generated.
+        Click("DebugLevels");
+        Click("DebugNext");
+        Click("CloseDebug");
+        Assert.True(Shown<MainScreen>());
+        Assert.Equal("2", UI.debugLevelNumber.text);
+        Assert.StartsWith("Dev : generate element(WaterWall(Clone)", Game.GeneratedLevelInfo.Get());
     }
 
     [Theory]

@@ -5,6 +5,8 @@ using Xunit;
 public class InfinityTests : GameTest
 {
     static int Elements => UnityEngine.Object.FindObjectsOfType<ElementPrefabController>().Length;
+    // What a wall of the level wears.
+    static Color WallColor => UnityEngine.Object.FindObjectOfType<WallElement>().skin.GetComponent<MeshRenderer>().sharedMaterial.GetColor("_Color");
 
     [Fact]
     public void InfinityRunGeneratesEndlesslyAndSavesANewBestScore()
@@ -50,6 +52,7 @@ public class InfinityTests : GameTest
         Palette[] palettes = GameSettings.Data.ui.palettes;
         int first = Array.IndexOf(palettes, GlobalColorController.Instance.CurrentColor);
         Assert.Equal(palettes[first].fog, RenderSettings.fogColor, new ColorNear());
+        Assert.Equal(palettes[first].wall, WallColor, new ColorNear());
 
         Down();
         Assert.True(RunUntil(() => Shown<GameFailScreen>(), 10));
@@ -62,7 +65,7 @@ public class InfinityTests : GameTest
         Assert.True(Shown<MainScreen>());
         Assert.Same(next, GlobalColorController.Instance.CurrentColor);
         Assert.Equal(next.fog, RenderSettings.fogColor, new ColorNear());
-        Assert.Equal(next.tube, GlobalColorController.Instance.materials.tube.material.GetColor("_Color"), new ColorNear());
+        Assert.Equal(next.wall, WallColor, new ColorNear());
         Assert.Equal(next.uiLight, UI.GetScreen<CoinsScreen>().coins.color, new ColorNear());
 
         // Level mode: the first level is run straight through; Next moves on (ui.setMode is OnEndLevel).

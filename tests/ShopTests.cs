@@ -69,7 +69,8 @@ public class ShopTests : GameTest
     [Fact]
     public void AMoneySkinStaysLockedUnpaidAndOpensSelectedWhenTheStorePays()
     {
-        Start();
+        // No setting passes the purchase check.
+        Start("{\"debug\": {\"openAllSkins\": true}}");
         Click("Shop");
         Click("Skin_diamond");
         Assert.Equal("$0.99", UI.GetScreen<SkinInfoScreen>().payCostlabel.text);

@@ -20,10 +20,13 @@ public static partial class GameContent
     public static LocalizedFrasesDatabase Frases { get; private set; }
 
     static Transform prefabs;
+    // One material per name, worn by the renderers and coloured by the palette (as Unity's material assets).
+    static readonly Dictionary<string, Material> materials = new Dictionary<string, Material>();
 
     public static GameSettingsData CreateData(Transform prefabRoot)
     {
         prefabs = prefabRoot;
+        materials.Clear();
         Frases = CreatePhrases();
         Palette[] palettes = CreatePalettes();
         GameSettingsData data = new GameSettingsData();
@@ -152,12 +155,21 @@ public static partial class GameContent
         return go;
     }
 
-    // A placeholder mesh of the given size, with a material of the given name.
-    static MeshRenderer Look(GameObject go, Vector3 size, string material)
+    /// The material of the given name, made once.
+    public static Material SharedMaterial(string name)
+    {
+        Material material;
+        if (!materials.TryGetValue(name, out material))
+            materials[name] = material = new Material(name);
+        return material;
+    }
+
+    /// A placeholder mesh of the given size, wearing the material of the given name.
+    public static MeshRenderer Look(GameObject go, Vector3 size, string material)
     {
         MeshRenderer renderer = go.AddComponent<MeshRenderer>();
         renderer.localSize = size;
-        renderer.sharedMaterial = new Material(material);
+        renderer.sharedMaterial = SharedMaterial(material);
         return renderer;
     }
 

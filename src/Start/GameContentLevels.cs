@@ -243,13 +243,14 @@ public static partial class GameContent
         data.challenges.pack.levels = new List<Challenge> { circles, timed };
     }
 
-    // A segment: its box on the tube's wall at the bottom of its circle (the circle turns each of its 16).
+    // A segment: its box on the tube's wall at the bottom of its circle (the circle turns each of its 16);
+    // it wears its part's material (GlassSegment wears Glass).
     static T Segment<T>(string name) where T : SegmentController
     {
         GameObject go = Node(prefabs, name, Vector3.zero);
         Vector3 center = new Vector3(0, 0.4f - TubeRadius, 0), size = new Vector3(1f, 0.6f, 0.5f);
         Box(go, center, size, true);
-        Look(Node(go.transform, "Skin", center), size, name);
+        Look(Node(go.transform, "Skin", center), size, name.Replace("Segment", ""));
         return go.AddComponent<T>();
     }
 

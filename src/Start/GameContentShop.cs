@@ -69,7 +69,7 @@ public static partial class GameContent
     static Skin NewSkin(string name, OpenMethod method)
     {
         GameObject go = Node(prefabs, "Skin_" + name, Vector3.zero);
-        Look(go, Vector3.one, "Skin_" + name);
+        Look(go, Vector3.one, "Player");
         Animator animator = go.AddComponent<Animator>();
         animator.AddParameter("Rotate", AnimatorControllerParameterType.Float);
         animator.AddParameter("Speed", AnimatorControllerParameterType.Float);

@@ -41,6 +41,8 @@ public static partial class GameStart
         string overrides = Path.Combine(Application.persistentDataPath, "settings.json");
         if (File.Exists(overrides))
             JsonUtility.FromJsonOverwrite(File.ReadAllText(overrides), settings.data);
+        // No setting passes the purchase check: skins open for coins, money or missions only.
+        settings.data.debug.openAllSkins = false;
         settings.ebData = GameContent.CreateEBData();
 
         InputController input = Add<InputController>(Root("Input"));
@@ -99,7 +101,7 @@ public static partial class GameStart
         m.waterDepth = MaterialColor("WaterDepth");
         m.spike = MaterialColor("Spike");
         m.glass = MaterialColor("Glass");
-        m.glassPerfect = MaterialColor("GlassPerfect");
+        m.glassPerfect = MaterialColor("PerfectGlass");
         m.particlesEndLevel = MaterialColor("ParticlesEndLevel");
         m.particlesBoost = MaterialColor("ParticlesBoost");
         return m;
@@ -107,7 +109,7 @@ public static partial class GameStart
 
     static MaterialColor MaterialColor(string name)
     {
-        return new MaterialColor { material = new Material(name) };
+        return new MaterialColor { material = GameContent.SharedMaterial(name) };
     }
 
     // One SoundController per sound name the game plays; the object's name is the sound's name.
@@ -147,8 +149,8 @@ public static partial class GameStart
         LevelPrefabGenerator generator = Add<LevelPrefabGenerator>(level);
         generator.environmentParent = tube.transform;
         generator.parent = tube.transform;
-        generator.tubePrefab = Box(Prefab("TubePart"), new Vector3(8, 8, 20));
-        generator.endLevelPrefab = Box(Prefab("Finish"), new Vector3(8, 8, 1));
+        generator.tubePrefab = Box(Prefab("TubePart"), new Vector3(8, 8, 20), "Tube");
+        generator.endLevelPrefab = Box(Prefab("Finish"), new Vector3(8, 8, 1), "TubeBg");
         generator.startOffset = new Vector3(0, 0, 10);
         generator.showedDistance = 120;
         generator.generateBeforeLevelEndDistance = 40;
@@ -266,7 +268,7 @@ public static partial class GameStart
         GameObject go = Root("Environment");
         EnvironmentManager environment = Add<EnvironmentManager>(go);
         environment.parent = go.transform;
-        environment.objectPrefab = Box(Prefab("Scenery"), new Vector3(40, 40, 50));
+        environment.objectPrefab = Box(Prefab("Scenery"), new Vector3(40, 40, 50), "Environment");
         Add<EnvironmentController>(environment.objectPrefab);
         environment.startObjects = 3;
         environment.maxObjectsOnScene = 4;
@@ -333,9 +335,9 @@ public static partial class GameStart
         return go.AddComponent<T>();
     }
 
-    static GameObject Box(GameObject go, Vector3 size)
+    static GameObject Box(GameObject go, Vector3 size, string material)
     {
-        Add<MeshRenderer>(go).localSize = size;
+        GameContent.Look(go, size, material);
         return go;
     }
 

@@ -37,7 +37,7 @@ public static partial class GameStart
         AddButton(info.transform, "CloseInfo", info.Hide);
         BuildRateUsScreen(t);
         Screen<HideScreen>(t, "HideScreen", false, "Show");
-        BuildDebugLevelsScreen(t);
+        BuildDebugLevelsScreen(t, controller);
         BuildChallengeScreens(t, input);
 
         Add<NoAdsButtonController>(ui).noAdsButtons = new[] { controller.noAdsButton.gameObject };
@@ -246,7 +246,7 @@ public static partial class GameStart
         rate.ratedObjects = new[] { thanks, store.gameObject };
     }
 
-    static void BuildDebugLevelsScreen(Transform parent)
+    static void BuildDebugLevelsScreen(Transform parent, UIScreenController controller)
     {
         DebugLevelsScreen debug = Screen<DebugLevelsScreen>(parent, "DebugLevelsScreen", false, "Show");
         Transform t = debug.transform;
@@ -269,7 +269,7 @@ public static partial class GameStart
         AddButton(debug.selectLevelPanel.transform, "Select", debug.SelectLevel);
         AddButton(debug.selectLevelPanel.transform, "DebugNext", debug.SelectNextLevel);
         debug.closePanel = UI(t, "ClosePanel");
-        AddButton(debug.closePanel.transform, "CloseDebug", debug.Hide);
+        AddButton(debug.closePanel.transform, "CloseDebug", controller.ToMainFromDebug);
         debug.toggle = Add<Toggle>(UI(t, "Immortal"));
         debug.errorLabel = Label(t, "Error");
     }
@@ -321,7 +321,10 @@ public static partial class GameStart
         UiParts parts = new UiParts();
         foreach (Component screen in screens) {
             parts.texts.AddRange(screen.GetComponentsInChildren<Text>(true));
-            parts.images.AddRange(screen.GetComponentsInChildren<Image>(true));
+            // The music icon's colour is its own controller's.
+            foreach (Image image in screen.GetComponentsInChildren<Image>(true))
+                if (image.GetComponent<MusicButtonController>() == null)
+                    parts.images.Add(image);
         }
         return parts;
     }
