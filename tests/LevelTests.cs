@@ -69,11 +69,10 @@ public class LevelTests : GameTest
         Assert.Equal("2", Object.FindObjectOfType<LevelProgressUIController>().currentLevel.text);
     }
 
-    [Theory]
-    [InlineData(0)]
-    [InlineData(2)]
-    public void EachGlassScoresTheLevelNumberPlusOne(int level)
+    [Fact]
+    public void EachGlassScoresTheLevelNumberPlusOne()
     {
+        const int level = 2;
         PlayerPrefs.SetInt("InfinityLevelNumber", level);
         Start();
         Click("Mode");

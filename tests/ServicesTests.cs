@@ -9,7 +9,8 @@ public class ServicesTests : GameTest
 {
     static AudioSource MusicSource => MusicManager.Instance.GetComponent<AudioSource>();
     static AudioSource[] SoundSources => SoundManager.Instance.sounds.Select(s => s.GetComponent<AudioSource>()).ToArray();
-    static string Icon(string button) => Object.FindObjectsOfType<Button>().First(b => b.gameObject.name == button).image.sprite.name;
+    static Image Image(string button) => Object.FindObjectsOfType<Button>().First(b => b.gameObject.name == button).image;
+    static string Icon(string button) => Image(button).sprite.name;
 
     [Fact]
     public void SoundAndMusicButtonsMuteSwapIconsAndAreRememberedAfterARestart()
@@ -31,11 +32,42 @@ public class ServicesTests : GameTest
         Assert.True(MusicSource.mute);
         Assert.Equal("SoundOff", Icon("Sound"));
         Assert.Equal("MusicOff", Icon("Music"));
+        // The palette leaves the music icon's off colour.
+        Assert.Equal(Color.gray, Image("Music").color);
         // The game screen's button switches sounds and music together.
         Click("SoundAll");
         Assert.True(SoundManager.Sounds && MusicManager.Music);
         Assert.False(MusicSource.mute || SoundSources.Any(s => s.mute));
         Assert.Equal("SoundOn", Icon("SoundAll"));
+    }
+
+    [Fact]
+    public void InfoSupportTopShareAndLoginGoThroughTheServices()
+    {
+        Start();
+        Click("Info");
+        Assert.True(Shown<InfoScreen>());
+        Click("CloseInfo");
+        Assert.False(Shown<InfoScreen>());
+        Click("Settings");
+        string log = "";
+        Debug.Logged = line => log += line + "\n";
+        try {
+            Click("Support");
+            Click("Top");
+        } finally {
+            Debug.Logged = null;
+        }
+        Assert.Contains("EventOptionGameAnalytic,g_support,", log);
+        Assert.Contains("Leaderboard: best 0", log);
+        Click("Share");
+        Assert.Equal(ServiceController.Instance.shareText, ServiceController.Instance.Services.LastShared);
+        Click("Login");
+        Assert.True(ServiceController.Instance.Services.SignedIn);
+        Assert.False(UI.gpgsLoginButton.gameObject.activeSelf);
+        Click("Logout");
+        Assert.False(ServiceController.Instance.Services.SignedIn);
+        Assert.True(UI.gpgsLoginButton.gameObject.activeSelf);
     }
 
     [Fact]

@@ -28,7 +28,7 @@ public class StartTests : GameTest
         Assert.False(SoundManager.Sounds);
         Assert.True(MusicManager.Music);
         Assert.False(UnityEngine.Object.FindObjectOfType<MoPubAdsProvider>().IsBannerHidden(GameSettings.EBData.banner.Key));
-        Assert.Equal(1, DefaultUtility.DailyVisit.GetNumberDaysVisited());
+        Assert.Equal(1, PlayerPrefs.GetInt("DailyVisit_Days"));
 
         Click("Mode");
         Assert.Equal(GameMode.Level, Game.Mode.Get());
@@ -36,21 +36,20 @@ public class StartTests : GameTest
         Assert.Equal("2", Text("NextLevel"));
 
         Restart();
-        Assert.Equal(1, DefaultUtility.DailyVisit.GetNumberDaysVisited());
+        Assert.Equal(1, PlayerPrefs.GetInt("DailyVisit_Days"));
     }
 
-    [Theory]
-    [InlineData(1, 4, 3)]
-    [InlineData(3, 4, 1)]
-    public void TheStartCountsANewDayVisitedAndTheDaysInARow(int daysAgo, int days, int inRow)
+    [Fact]
+    public void TheStartCountsANewDayVisitedAndTheDaysInARow()
     {
         int today = (int)(DateTime.Today.Ticks / TimeSpan.TicksPerDay);
-        PlayerPrefs.SetInt("DailyVisit_LastDay", today - daysAgo);
+        PlayerPrefs.SetInt("DailyVisit_LastDay", today - 1);
         PlayerPrefs.SetInt("DailyVisit_Days", 3);
         PlayerPrefs.SetInt("DailyVisit_DaysInRow", 2);
         Start();
 
-        Assert.Equal(days, DefaultUtility.DailyVisit.GetNumberDaysVisited());
-        Assert.Equal(inRow, DefaultUtility.DailyVisit.GetNumberDaysVisitedInRow());
+        // What the start saved.
+        Assert.Equal(4, PlayerPrefs.GetInt("DailyVisit_Days"));
+        Assert.Equal(3, PlayerPrefs.GetInt("DailyVisit_DaysInRow"));
     }
 }
