@@ -149,8 +149,8 @@ public static partial class GameStart
         LevelPrefabGenerator generator = Add<LevelPrefabGenerator>(level);
         generator.environmentParent = tube.transform;
         generator.parent = tube.transform;
-        generator.tubePrefab = Box(Prefab("TubePart"), new Vector3(8, 8, 20), "Tube");
-        generator.endLevelPrefab = Box(Prefab("Finish"), new Vector3(8, 8, 1), "TubeBg");
+        generator.tubePrefab = GameContent.Look(Prefab("TubePart"), new Vector3(8, 8, 20), "Tube").gameObject;
+        generator.endLevelPrefab = GameContent.Look(Prefab("Finish"), new Vector3(8, 8, 1), "TubeBg").gameObject;
         generator.startOffset = new Vector3(0, 0, 10);
         generator.showedDistance = 120;
         generator.generateBeforeLevelEndDistance = 40;
@@ -268,7 +268,7 @@ public static partial class GameStart
         GameObject go = Root("Environment");
         EnvironmentManager environment = Add<EnvironmentManager>(go);
         environment.parent = go.transform;
-        environment.objectPrefab = Box(Prefab("Scenery"), new Vector3(40, 40, 50), "Environment");
+        environment.objectPrefab = GameContent.Look(Prefab("Scenery"), new Vector3(40, 40, 50), "Environment").gameObject;
         Add<EnvironmentController>(environment.objectPrefab);
         environment.startObjects = 3;
         environment.maxObjectsOnScene = 4;
@@ -333,12 +333,6 @@ public static partial class GameStart
     static T Add<T>(GameObject go) where T : Component
     {
         return go.AddComponent<T>();
-    }
-
-    static GameObject Box(GameObject go, Vector3 size, string material)
-    {
-        GameContent.Look(go, size, material);
-        return go;
     }
 
     static GameObject Particles(GameObject go)
