@@ -49,6 +49,7 @@ public class AdsManager : IAdsProvider
         _provider.InterstitialClosed += OnInterstitialClosed;
         _provider.RewardedShown += OnRewardedShown;
         _provider.RewardedComplete += OnRewardedComplete;
+        _provider.RewardedClick += OnRewardedClick;
         _provider.RewardedClose += OnRewardedClose;
 
         _intersitialFinishedCallback += (b) => { Debug.LogFormat("Dev: Interstitial finished"); };
@@ -119,7 +120,11 @@ public class AdsManager : IAdsProvider
     public void ShowRewardedVideo(String placement)
     {
         if (!IsInternetAvailable)
+        {
+            _rewardedCompleteCallback = null;
+            RewardedClose = null;
             return;
+        }
 
         _provider.ShowRewardedVideo(placement);
     }
@@ -228,6 +233,7 @@ public class AdsManager : IAdsProvider
         {
             _rewardedCompleteCallback(true);
             _rewardedCompleteCallback = null;
+            RewardedClose = null;
         }
 
     }

@@ -16,6 +16,7 @@ public interface IAdsProvider
 
     event Action<String> RewardedShown;
     event Action<String> RewardedComplete;
+    event Action<String> RewardedClick;
     event Action RewardedClose;
 
     void InitModule();

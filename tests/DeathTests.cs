@@ -46,6 +46,12 @@ public class DeathTests : GameTest
         else
             Assert.True(ball.position.y < ballY);
         Assert.True(RunUntil(() => Shown<GameFailScreen>(), 2));
+        // The level timer stays paused on the fail screen when the app loses and regains focus.
+        float levelTime = Game.LevelTime.Get();
+        Engine.ApplicationFocus(false);
+        Engine.ApplicationFocus(true);
+        Engine.Run(0.5f);
+        Assert.Equal(levelTime, Game.LevelTime.Get());
         // A touch on the fail screen lands on it, not on the ball.
         Down();
         Up();
@@ -140,10 +146,18 @@ public class DeathTests : GameTest
         } else {
             Assert.True(RunUntil(() => Shown<GameFailScreen>(), 2));
             Assert.True(UI.GetScreen<GameFailScreen>().continueForVideoPanel.activeInHierarchy);
+            // Offline the video does not show, and its callbacks do not wait for the next one.
+            Application.internetReachability = NetworkReachability.NotReachable;
+            Click("Continue");
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            Assert.Equal(0, videos);
             Click("Continue");
             Assert.Equal(1, videos);
             Assert.True(RunUntil(() => Game.State.Get() == GameState.Started, 4));
             Assert.Equal(PlayerState.Ready, Player.State.Get());
+            // The video was watched, then closed: one continue and no restart.
+            Assert.Equal(1, Game.ContinuesOnLevel.Get());
+            Assert.False(Shown<MainScreen>());
         }
         Assert.Equal(coins, Game.Coins.Get());
     }

@@ -83,10 +83,13 @@ public class ServicesTests : GameTest
         Assert.Equal(time, Time.time);
         Assert.True(MusicSource.isPaused);
         Assert.All(SoundSources, s => Assert.True(s.isPaused));
+        // The touch ends during the pause: the ball stands when the run resumes.
+        Up();
         Click("Unpause");
         Assert.Equal(1f, Time.timeScale);
         Assert.True(Time.time > time);
         Assert.False(MusicSource.isPaused || SoundSources.Any(s => s.isPaused));
+        Assert.False(Player.Move.Active);
 
         // The system pausing the app mid-run pauses the game; it stays paused when the app comes back.
         Engine.ApplicationPause(true);

@@ -18,6 +18,7 @@ public class MoPubAdsProvider : MonoBehaviour, IAdsProvider
 
     public event Action<String> RewardedShown;
     public event Action<String> RewardedComplete;
+    public event Action<String> RewardedClick;
     public event Action RewardedClose;
 
     public bool Initialized { get; private set; }
@@ -65,10 +66,11 @@ public class MoPubAdsProvider : MonoBehaviour, IAdsProvider
     {
         if (!Initialized)
             return;
-        Debug.Log($"MoPub: rewarded video '{placement}' watched to the end");
+        Debug.Log($"MoPub: rewarded video '{placement}' watched to the end and closed");
         RewardedShown?.Invoke(Network);
-        // A rewarded video ends in one of two ways: watched (complete) or closed early (close).
+        // Watched to the end (complete), then closed by the player (close), as a real ad does.
         RewardedComplete?.Invoke(Network);
+        RewardedClose?.Invoke();
     }
 
     public void SetAdsSoundsMuted(Boolean mute)

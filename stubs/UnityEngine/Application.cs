@@ -21,7 +21,8 @@ namespace UnityEngine {
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static SystemLanguage systemLanguage => SystemLanguage.English;
         public static string identifier => "com.glasstube.game";
-        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
+        /// Settable by tests (stand-in only): the device's connection.
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         /// Stand-in only: the last URL given to OpenURL.
         public static string LastOpenedUrl { get; set; }

@@ -7,8 +7,8 @@ public static class UIUtils
     public static Vector3 GetCenterPosition(this RectTransform tr, float sizeCoff)
     {
         var pos = tr.position;
-        pos.x += tr.sizeDelta.x / 2;
-        pos.y += tr.sizeDelta.y / 2;
+        pos.x += sizeCoff * tr.sizeDelta.x / 2;
+        pos.y += sizeCoff * tr.sizeDelta.y / 2;
 
         return pos;
     }

@@ -70,7 +70,7 @@ public class UiMoveToCenter : MonoBehaviour
 
     protected void MoveToCenterOfParent()
     {
-        var center = err * container.GetCenterPosition(err);
+        var center = container.GetCenterPosition(err);
         MoveTo(center);
     }
 

@@ -96,7 +96,7 @@ public class ScrollController : MonoBehaviour
             elements.Add(go);
         }
 
-        if (elements.Count > 1)
+        if (elements.Count > 0)
         {
             foreach (var el in elements)
             {

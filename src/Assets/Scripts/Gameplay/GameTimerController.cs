@@ -32,6 +32,7 @@ public class GameTimerController : GameListener
     }
 
     protected bool started;
+    protected bool pausedByMessage;
 
     void Start()
     {
@@ -75,6 +76,7 @@ public class GameTimerController : GameListener
 
     protected void OnMessage_TimerPause(bool val)
     {
+        pausedByMessage = val;
         if (Pause != val)
             Pause = val;
     }
@@ -92,7 +94,7 @@ public class GameTimerController : GameListener
     {
         if (focus)
         {
-            Pause = false;
+            Pause = pausedByMessage;
             return;
         }
 

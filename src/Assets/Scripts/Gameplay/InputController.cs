@@ -59,7 +59,7 @@ public class InputController : Singletone<InputController>
         touchUp += () => { };
     }
 
-    private void FixedUpdate()
+    private void Update()
     {
         if (GameSettings.Game.State.Get() != GameState.Started)
         {
