@@ -99,6 +99,7 @@ public class SkinObject : MonoBehaviour {
         {
 
             trail.BoostPlayer(value);
+            StopAllCoroutines();
 
             if (value)
             {

@@ -40,7 +40,7 @@ public class PlusScoreUI : GameListener
 
     protected void CreateText(string msg)
     {
-        Vector3 startPos = Camera.main.WorldToScreenPoint(anchor.position) - Camera.main.ViewportToScreenPoint(new Vector2(startPosVerticalDlt, startPosHorizontalDlt));
+        Vector3 startPos = Camera.main.WorldToScreenPoint(anchor.position) - Camera.main.ViewportToScreenPoint(new Vector2(startPosHorizontalDlt, startPosVerticalDlt));
         Vector3 finalPos = startPos - Camera.main.ViewportToScreenPoint(new Vector2(0f, moveDirection));
 
         Text frase = pool.Spawn(startPos, Quaternion.identity);

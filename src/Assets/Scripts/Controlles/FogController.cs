@@ -30,8 +30,8 @@ public class FogController : AbstractSetColorController
     {
       yield return null;
 
-      t = time / switchColorTime;
       time += Time.deltaTime;
+      t = time / switchColorTime;
       Color newClr = Color.Lerp(fogStartColor, fogClr, t);
       RenderSettings.fogColor = newClr;
       if (setMaincameraColor)

@@ -22,7 +22,7 @@ public class LocalizedFrasesDatabase : ScriptableObject
 
   public void Setlanguage()
   {
-    setLanguage.Invoke();
+    setLanguage?.Invoke();
   }
 
   public LocalizedFrase GetFrase(string key)

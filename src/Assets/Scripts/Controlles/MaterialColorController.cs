@@ -38,8 +38,8 @@ public class MaterialColorController : AbstractSetColorController
     {
       yield return null;
 
-      t = time / switchColorTime;
       time += Time.deltaTime;
+      t = time / switchColorTime;
       player.SetColor(Color.Lerp(prev.player, next.player, t));
       tubeBg.SetColor(Color.Lerp(prev.tubeBg, next.tubeBg, t));
       floor.SetColor(Color.Lerp(prev.floor, next.floor, t));

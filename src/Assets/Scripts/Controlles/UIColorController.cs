@@ -41,8 +41,8 @@ public class UIColorController : AbstractSetColorController
     {
       yield return null;
 
-      t = time / switchColorTime;
       time += Time.deltaTime;
+      t = time / switchColorTime;
       Color c = Color.Lerp(prevColor, newColor, t);
 
       foreach (var txt in ui.texts)

@@ -151,7 +151,7 @@ public class CircleController : MonoBehaviour {
             if (!GameSettings.Data.bonuces.slowMotion.isActive || GameSettings.Game.SlowMotionCreatedCount.Get() >= GameSettings.Data.bonuces.slowMotion.slowMotionMaxCount)
                 return;
 
-            if (Random.Range(0, 100) <= GameSettings.Data.bonuces.slowMotion.slowMotionCreateChance) {
+            if (Random.Range(0, 100) < GameSettings.Data.bonuces.slowMotion.slowMotionCreateChance) {
                 GameSettings.Game.SlowMotionCreatedCount.Set(GameSettings.Game.SlowMotionCreatedCount.Get() + 1);
                 type = GameElementType.SlowMotion;
             }

@@ -36,7 +36,7 @@ public class RotateController : BothListener
         input.SubscribeOnSwipe(Swipe);
     }
 
-    void OnDisable()
+    void OnDestroy()
     {
         input.UnsubscribeOnSwipe(Swipe);
     }

@@ -16,7 +16,7 @@ public class UiVignetteEffect : MonoBehaviour
     }
     public void StartEffect(float duration, VignetteSettings settings)
     {
-        StopEffect();
+        StopAllCoroutines();
         coroutine = VignettePulse(duration, settings);
         StartCoroutine(coroutine);
     }

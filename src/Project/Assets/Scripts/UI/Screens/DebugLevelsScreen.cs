@@ -56,7 +56,9 @@ public class DebugLevelsScreen : AnimatedScreen
 
     protected void InitLabels()
     {
+        scrollSpeed.onValueChanged.RemoveAllListeners();
         scrollSpeed.onValueChanged.AddListener(SetSpeed);
+        toggle.onValueChanged.RemoveAllListeners();
         toggle.onValueChanged.AddListener(SetImmortality);
         toggle.isOn = GameSettings.Data.debug.immortality;
 
