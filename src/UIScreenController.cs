@@ -75,7 +75,7 @@ public class UIScreenController : AbstractUIScreenController, IScreen
 
 	protected void InitButtons()
 	{
-		float weh = 0;
+		float spacing = 0;
 
 		shopButton.onClick.AddListener(() =>
 		{
@@ -180,13 +180,13 @@ public class UIScreenController : AbstractUIScreenController, IScreen
 		if (!hasShop)
 		{
 			shopButton.gameObject.SetActive(false);
-			weh += 1;
+			spacing += 1;
 		}
 
 		if (!hasChallenges)
 		{
 			challengesButton.gameObject.SetActive(false);
-			weh += 1;
+			spacing += 1;
 		}
 
 		if (!GameSettings.Data.levelParts.debugEnable || GameSettings.Data.levelParts.debugLevels.Count == 0)
@@ -195,13 +195,13 @@ public class UIScreenController : AbstractUIScreenController, IScreen
 			nextDebugLevelButton.gameObject.SetActive(false);
 			debugImmortalityButton.gameObject.SetActive(false);
 			debugLevelNumberButton.gameObject.SetActive(false);
-			weh += 1;
+			spacing += 1;
 		}
 
 		debuglevelsButton.gameObject.SetActive(GameSettings.Data.debug.debugUI);
 		debugAttemptsInfoButton.gameObject.SetActive(GameSettings.Data.debug.debugUI);
-		weh *= shopButton.GetComponent<RectTransform>().sizeDelta.x / 2;
-		buttonsGroup.spacing = weh;
+		spacing *= shopButton.GetComponent<RectTransform>().sizeDelta.x / 2;
+		buttonsGroup.spacing = spacing;
 
 		UpdateModeButton();
 		gameModeButton.onClick.AddListener(ButtonSetMode);

@@ -68,7 +68,7 @@ public class LevelComplexityPattern : ScriptableObject
             }
 
             ElementPrefabController res = complexedModel[UnityEngine.Random.Range(0, complexedModel.Count)];
-            for (int gR = 10; gR > 0 && elementsForLevel.Contains(res); gR--)
+            for (int retries = 10; retries > 0 && elementsForLevel.Contains(res); retries--)
             {
                 res = complexedModel[UnityEngine.Random.Range(0, complexedModel.Count)];
             }

@@ -89,8 +89,8 @@ public class ChallengePackCompleteInfo {
                 string[] completeData = data[1].Split(',');
                 foreach (string l in completeData) {
                     try {
-                        int sitet = System.Convert.ToInt32(l);
-                        completeLevels.Add(sitet);
+                        int completeLevel = System.Convert.ToInt32(l);
+                        completeLevels.Add(completeLevel);
                     }
                     catch { }
                 }

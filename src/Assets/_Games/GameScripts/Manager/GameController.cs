@@ -365,7 +365,7 @@ public class GameController : GameListener
 
     protected void SendLevelCompleteEvent()
     {
-        int levelCoffs = GameSettings.Game.CoinsOnLevel.Get();
+        int collectedCoins = GameSettings.Game.CoinsOnLevel.Get();
         int countContinues = GameSettings.Game.ContinuesOnLevel.Get();
         int attemptsCount = GameSettings.Game.AttemptsOnLevel.Get();
         float levelTime = GameSettings.Game.LevelTime.Get();
@@ -387,7 +387,7 @@ public class GameController : GameListener
             { "level", currentLevelNumber },
             { "attempts", attemptsCount },
             { "continue_used", countContinues },
-            { "collected_coins", levelCoffs },
+            { "collected_coins", collectedCoins },
             { "score", score },
             { "time", Mathf.RoundToInt(levelTime) }
         };

@@ -34,15 +34,15 @@ public class Skin : DBObject
 
     #endregion
     
-    private List<Mission> m;
+    private List<Mission> missions;
 
     public List<Mission> Missions
     {
         get
         {
-            if (m == null)
-                m = new List<Mission>();
-            return m;
+            if (missions == null)
+                missions = new List<Mission>();
+            return missions;
         }
     }
 
@@ -50,9 +50,9 @@ public class Skin : DBObject
     {
         if(!Missions.Contains(mission))
             Missions.Add(mission);
-        for (var i = m.Count - 1; i >= 0; i--)
-            if (m[i] == null || !m[i].Rewards.Contains(this))
-                m.RemoveAt(i);
+        for (var i = missions.Count - 1; i >= 0; i--)
+            if (missions[i] == null || !missions[i].Rewards.Contains(this))
+                missions.RemoveAt(i);
     }
 
     public bool IsOpen
