@@ -22,7 +22,7 @@ public class EBSupportController : SupportController
         var dictionaryParams = new Dictionary<string, string>();
         dictionaryParams.Add("level", (GameSettings.Game.CurrentLevelNumber.Get() + 1).ToString());
         dictionaryParams.Add("session", GameSettings.Game.CurrentSession.Get().ToString());
-        CalroRexAnalytics.SendEvent((AnalyticsSystems)systems, name, dictionaryParams);
+        CalroRexAnalytics.SendEvent(systems, name, dictionaryParams);
         base.ShowConversation(themeId);
     }
 }

@@ -29,10 +29,10 @@ public class ScoreController : GameListener
       {
         Score.Save();
       }
-      GameSettings.Game.UpdateScore.Send.Invoke(value);
-      if (GameSettings.Game.BestScore.Get.Invoke() < value)
+      GameSettings.Game.UpdateScore.Send(value);
+      if (GameSettings.Game.BestScore.Get() < value)
       {
-        GameSettings.Game.BestScore.Set.Invoke(value);
+        GameSettings.Game.BestScore.Set(value);
       }
     }
   }
@@ -45,11 +45,11 @@ public class ScoreController : GameListener
     }
     set
     {
-      if (GameSettings.Game.BestScore.Get.Invoke() < value)
+      if (GameSettings.Game.BestScore.Get() < value)
       {
         PlayerPrefsUtility.SetEncryptedInt("BestScore", value);
         Singletone<ServiceController>.Instance.SetTop(value);
-        GameSettings.Game.UpdateBestScore.Send.Invoke(value);
+        GameSettings.Game.UpdateBestScore.Send(value);
       }
     }
   }
@@ -93,7 +93,7 @@ public class ScoreController : GameListener
 
   protected void OnMessage_AddScore(int val)
   {
-    GameSettings.Game.Score.Set.Invoke(Score.Value + val);
+    GameSettings.Game.Score.Set(Score.Value + val);
   }
 
   protected void OnMessage_UpdateBestScore(int i)
@@ -125,10 +125,10 @@ public class ScoreController : GameListener
       InitCoins();
       if (value > Coins.Value)
       {
-        GameSettings.Game.CoinsOnLevel.Set.Invoke(GameSettings.Game.CoinsOnLevel.Get.Invoke() + (value - Coins.Value));
+        GameSettings.Game.CoinsOnLevel.Set(GameSettings.Game.CoinsOnLevel.Get() + (value - Coins.Value));
       }
       Coins.Value = value;
-      GameSettings.Game.SetCoins.Send.Invoke();
+      GameSettings.Game.SetCoins.Send();
     }
   }
 

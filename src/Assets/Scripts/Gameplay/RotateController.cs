@@ -49,10 +49,7 @@ public class RotateController : BothListener
 
     protected void Rotate(float intensity)
     {
-
-        float coeff = 1;
-
-        desiredRot += rotSpeed * Time.deltaTime * intensity * GameSettings.Game.SlowCoff.Get() * coeff;
+        desiredRot += rotSpeed * Time.deltaTime * intensity * GameSettings.Game.SlowCoff.Get();
     }
 
     #region

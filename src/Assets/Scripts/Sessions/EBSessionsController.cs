@@ -26,7 +26,7 @@ public class EBSessionsController : MonoBehaviour
                 dictionaryParams.Add("attempt", GameSettings.Game.AttemptsOnLevel.Get().ToString());
                 dictionaryParams.Add("source", "pause");
                 dictionaryParams.Add("shield", GameSettings.Game.ShieldUsedOnLevel.Get().ToString());
-                CalroRexAnalytics.SendEvent((AnalyticsSystems)systems, name, dictionaryParams);
+                CalroRexAnalytics.SendEvent(systems, name, dictionaryParams);
             }
             Debug.LogFormat("Client, Focus lost in:{0}", lastPause);
         }
@@ -48,7 +48,7 @@ public class EBSessionsController : MonoBehaviour
             var name = "session_start";
             var dictionaryParams = new Dictionary<string, string>();
             dictionaryParams.Add("count", GameSettings.Game.CurrentSession.Get().ToString());
-            CalroRexAnalytics.SendEvent((AnalyticsSystems)systems, name, dictionaryParams);
+            CalroRexAnalytics.SendEvent(systems, name, dictionaryParams);
         }
         lastPause = -1;
     }

@@ -9,7 +9,7 @@ public abstract class Mission : GuidObject
     [Header("key for analytic")]
     public string key; 
     [SerializeField] protected bool isActive;
-    public bool IsActive => isActive && isActive;
+    public bool IsActive => isActive;
     [SerializeField] protected List<Reward> rewards = new List<Reward>();
 
     public List<Reward> Rewards => rewards;

@@ -85,15 +85,15 @@ public class PlayerBonuceBoostController : PlayerListener
 
   protected void OnStart_AddBoost()
   {
-    GameSettings.Player.PerfectGlassDestroyed.Set.Invoke(0);
-    GameSettings.Player.Boost.Set.Invoke(true);
+    GameSettings.Player.PerfectGlassDestroyed.Set(0);
+    GameSettings.Player.Boost.Set(true);
     SoundManager.PlaySound("AddBoost");
 
     StopBoostCoroutine();
     
-    GameSettings.Game.BoostEffect.Set.Invoke(false);
-    GameSettings.Game.BoostEffect.Set.Invoke(true);
-    GameSettings.Player.BoostAnimation.Send.Invoke(true);
+    GameSettings.Game.BoostEffect.Set(false);
+    GameSettings.Game.BoostEffect.Set(true);
+    GameSettings.Player.BoostAnimation.Send(true);
     StartParticlesEffect();
     StartVignetteEffect();
     StartCameraEffect();
@@ -107,12 +107,12 @@ public class PlayerBonuceBoostController : PlayerListener
     
     if (GameSettings.Player.Boost.Get())
     {
-      GameSettings.Player.Boost.Set.Invoke(false);
+      GameSettings.Player.Boost.Set(false);
       SoundManager.PlaySound("RemoveBoost");
 
       StopBoostCoroutine();
-      GameSettings.Game.BoostEffect.Set.Invoke(false);
-      GameSettings.Player.BoostAnimation.Send.Invoke(false);
+      GameSettings.Game.BoostEffect.Set(false);
+      GameSettings.Player.BoostAnimation.Send(false);
       StopParticlesEffect();
       if (materialEffectCoroutine != null)
       {
@@ -200,7 +200,7 @@ public class PlayerBonuceBoostController : PlayerListener
     StopCameraEffect();
     cameraEffectCoroutine = this.WaitAndStart(GameSettings.Data.bonuces.boost.duration - cameraEffect.durationStop - GameSettings.Data.bonuces.boost.preDisableDuration, () =>
     {
-      GameSettings.Game.StopBoostEffect.Send.Invoke();
+      GameSettings.Game.StopBoostEffect.Send();
     });
   }
 
@@ -221,7 +221,7 @@ public class PlayerBonuceBoostController : PlayerListener
 
   protected void SetBoostDuration(float dlt)
   {
-    GameSettings.Player.BoostCurrentDuration.Set.Invoke(GameSettings.Player.BoostDuration.Get() * (1f - dlt));
+    GameSettings.Player.BoostCurrentDuration.Set(GameSettings.Player.BoostDuration.Get() * (1f - dlt));
   }
 
   protected void StopBoostCoroutine()

@@ -123,7 +123,7 @@ public class GameControllerData : GameListener {
     protected int OnValue_ScoreForCircle {
         get {
             if (GameSettings.Data.bonuces.doubleScore.enableDoubleScoreEvent) {
-                return 1 + GameSettings.Player.DoubleScore.Get.Invoke();
+                return 1 + GameSettings.Player.DoubleScore.Get();
             }
 
             return 1;
