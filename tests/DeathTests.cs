@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Die, continue or restart, and the shield (JOBS.md 3 and 4).</summary>
+/// <summary>Die, continue or restart, and the shield.</summary>
 public class DeathTests : GameTest
 {
     // Level 1 in level mode, the tube turned by 90 degrees: the side wall of its 4th element kills,

@@ -15,7 +15,7 @@ using Xunit;
 /// </summary>
 public abstract class GameTest : IDisposable
 {
-    static readonly Vector3 Center = new Vector3(540, 960, 0);
+    static readonly Vector3 Center = UIUtils.ScreenCenter;
     protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "glasstube-tests-" + Guid.NewGuid().ToString("N"));
 
     protected GameTest()

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Issue 7: play a level in level mode (JOBS.md 2), and the boost (JOBS.md 5). Level 1 of the content runs straight
+// Play a level in level mode, and the boost. Level 1 of the content runs straight
 // through: 21 glasses, 15 coins, three perfect glasses that start the boost, then a pool and a wall at +90 degrees.
 public class LevelTests : GameTest
 {

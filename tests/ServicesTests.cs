@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Object = UnityEngine.Object;
 using Xunit;
 
-// Issue 11: sound, music, pause, rate us, language, sessions and analytics (JOBS.md 10, 11, 13, 14).
+// Sound, music, pause, rate us, language, sessions and analytics.
 public class ServicesTests : GameTest
 {
     static AudioSource MusicSource => MusicManager.Instance.GetComponent<AudioSource>();

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Object = UnityEngine.Object;
 using Xunit;
 
-// Issue 10: the shop and skins, missions, no ads and restore (JOBS.md 7, 8, 9).
+// The shop and skins, missions, no ads and restore.
 // Content: ball (open), star (200 coins), diamond (money), medal (mission: collect 100 coins).
 public class ShopTests : GameTest
 {

@@ -10,7 +10,7 @@ using UnityEngine.UI;
 // to the engine stand-in's input, steps frames and prints what a player would see.
 public static class Program
 {
-    static readonly Vector3 Center = new Vector3(540, 960, 0);
+    static readonly Vector3 Center = UIUtils.ScreenCenter;
     static Vector3 pointer = Center;
     static bool held;
 
